@@ -415,7 +415,7 @@ namespace PDS.Geo.Core
         /// <returns></returns>
         public int[] GetIntValuesFromSet()
         {
-            string[] ssSV = GetStringValueswoQuotesFromSet();
+            string[] ssSV = GetStringValueswoQuotesFromSet() ?? new string[0];
             int[] rt = new int[ssSV.Length];
             for (int i = 0; i < ssSV.Length; i++)
             {
@@ -443,7 +443,7 @@ namespace PDS.Geo.Core
         /// <returns></returns>
         public double[] GetDoubleValuesFromSet()
         {
-            string[] ssSV = GetStringValueswoQuotesFromSet();
+            string[] ssSV = GetStringValueswoQuotesFromSet() ?? new string[0];
             double[] rt = new double[ssSV.Length];
             for (int i = 0; i < ssSV.Length; i++)
             {

@@ -117,6 +117,8 @@ namespace PDS.Geo.Core.Tests
             Assert.Equal(new double[] { 1.5, -2.25 }, rt.GetDoubleValuesFromSet());
             Assert.Null(Parse("BANDS", "{}").GetStringValuesFromSet());
             Assert.Null(Parse("BANDS", "{}").GetStringValueswoQuotesFromSet());
+            Assert.Empty(Parse("BANDS", "{}").GetIntValuesFromSet());
+            Assert.Empty(Parse("CENTER", "()").GetDoubleValuesFromSet());
         }
 
         [Fact]
