@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Linq;
 
@@ -452,10 +453,10 @@ namespace PDS.Geo.Core
                     if (ssSV[i].Contains("<"))
                     {
                         string sR = ssSV[i].Substring(0, ssSV[i].IndexOf("<"));
-                        rt[i] = Convert.ToDouble(sR);
+                        rt[i] = Convert.ToDouble(sR, CultureInfo.InvariantCulture);
                     }
                     else
-                        rt[i] = Convert.ToDouble(ssSV[i]);
+                        rt[i] = Convert.ToDouble(ssSV[i], CultureInfo.InvariantCulture);
                 }
                 catch
                 {

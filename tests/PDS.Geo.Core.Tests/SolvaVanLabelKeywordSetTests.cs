@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using PDS.Geo.Core;
 using Xunit;
 using KT = PDS.Geo.Core.SolvaVanLabelKeywordSet.KeywordTypes;
@@ -119,6 +120,16 @@ namespace PDS.Geo.Core.Tests
             Assert.Null(Parse("BANDS", "{}").GetStringValueswoQuotesFromSet());
             Assert.Empty(Parse("BANDS", "{}").GetIntValuesFromSet());
             Assert.Empty(Parse("CENTER", "()").GetDoubleValuesFromSet());
+            CultureInfo objCulture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(new double[] { 1.5, -2.25 }, rt.GetDoubleValuesFromSet());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = objCulture;
+            }
         }
 
         [Fact]
