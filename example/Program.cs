@@ -11,6 +11,12 @@ namespace PDS.Geo.Core.Example
     {
         public static void Main(string[] inArgs)
         {
+            if (inArgs.Length == 0)
+            {
+                Console.Error.WriteLine("Usage: dotnet run --project example -- <label file>");
+                Environment.ExitCode = 1;
+                return;
+            }
             string sLabelPath = Path.GetFullPath(inArgs[0]);
             string[] sLines = File.ReadAllLines(sLabelPath);
             SolvaVanReporter objReporter = new SolvaVanReporter();
