@@ -270,9 +270,7 @@ namespace PDS.Geo.Core
             string l = "{",
                     p = "(",
                     c = ",";
-            char[] cC = l.ToCharArray(),
-                    pC = p.ToCharArray(),
-                    cCC = c.ToCharArray();
+            char[] cCC = c.ToCharArray();
             try
             {
                 if (objKeyType != KeywordTypes.PDSPointer)
