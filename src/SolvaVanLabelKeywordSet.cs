@@ -559,10 +559,7 @@ namespace PDS.Geo.Core
         /// </summary>
         private void SetCommentAndExtractFromValue()
         {
-            string s = "/";
-            char[] sC = s.ToCharArray();
-
-            string[] s2 = objValue.Split(sC, 2);
+            string[] s2 = objValue.Split(new char[] { '/' }, 2);
             if (s2.Length == 1 || (s2.Length >= 1 && !s2[1].StartsWith("*")))
                 objComment = "";
             else
@@ -577,13 +574,10 @@ namespace PDS.Geo.Core
         /// </summary>
         private void SetLocalDD()
         {
-            string s = ":";
-            char[] sC = s.ToCharArray();
-
             objLocalDataDictionary = "";
             objIsALocalDataDictionary = false;
 
-            string[] s2 = objKeyword.Split(sC, 2);
+            string[] s2 = objKeyword.Split(new char[] { ':' }, 2);
             if (s2.Length > 1)
             {
                 objLocalDataDictionary = s2[0];
@@ -602,16 +596,10 @@ namespace PDS.Geo.Core
         {
             string s = inValue.Trim(), //remove spaces from the ends first
             sUnit = "";
-            string s2 = "<";
-            char[] s2C = s2.ToCharArray();
-
-            string[] s3 = s.Split(s2C, 2);
+            string[] s3 = s.Split(new char[] { '<' }, 2);
             if (s3.Length >= 2)
             {
-                string sG = ">";
-                char[] sGC = sG.ToCharArray();
-
-                string[] s4 = s3[1].Split(sGC, 2);
+                string[] s4 = s3[1].Split(new char[] { '>' }, 2);
                 if (s4.Length >= 2)
                 {
                     sUnit = s4[0].Trim();
