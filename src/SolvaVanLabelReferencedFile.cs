@@ -125,7 +125,7 @@ namespace PDS.Geo.Core
 
         public string ToFullString()
         {
-            System.Text.StringBuilder rt = new StringBuilder(objReferencedFileRelPathToVol + objReferencedFileName + " - " + objPrivatePathWithFileName + " - ");
+            StringBuilder rt = new StringBuilder(objReferencedFileRelPathToVol + objReferencedFileName + " - " + objPrivatePathWithFileName + " - ");
             if (objNonArchiveLocalFile)
                 rt.Append(" non archive local file - ");
             if (objFMTFile)
