@@ -268,9 +268,8 @@ namespace PDS.Geo.Core
         public PointerSet[] GetPointer()
         {
             string l = "{",
-                    p = "(",
-                    c = ",";
-            char[] cCC = c.ToCharArray();
+                    p = "(";
+            char[] cCC = new char[] { ',' };
             try
             {
                 if (objKeyType != KeywordTypes.PDSPointer)
